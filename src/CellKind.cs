@@ -1,0 +1,14 @@
+public enum CellKind
+{
+	Normal,
+	Jelly1,
+	Jelly2,
+	Jelly3,
+	Jelly4,
+	MovingJelly,
+	Chocolate,
+	ChocolateGenerator,
+	Creme3,
+	Creme12,
+	Creme14
+}

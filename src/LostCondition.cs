@@ -1,0 +1,7 @@
+public enum LostCondition
+{
+	None,
+	TimeOut,
+	MovesOut,
+	ManualLost
+}
