@@ -30,8 +30,7 @@ namespace Boomlagoon.JSON
 
 		Nodes.JsonValue GetValue(string key)
 		{
-			Nodes.JsonNode value;
-			return node.TryGetPropertyValue(key, out value) ? value as Nodes.JsonValue : null;
+			return node[key] as Nodes.JsonValue;
 		}
 
 		/// <summary>double.NaN when the key is missing or holds no number.</summary>
@@ -66,16 +65,14 @@ namespace Boomlagoon.JSON
 
 		public JSONArray GetArray(string key)
 		{
-			Nodes.JsonNode value;
-			node.TryGetPropertyValue(key, out value);
-			return value is Nodes.JsonArray ? new JSONArray((Nodes.JsonArray)value) : null;
+			var value = node[key] as Nodes.JsonArray;
+			return value != null ? new JSONArray(value) : null;
 		}
 
 		public JsonObject GetObject(string key)
 		{
-			Nodes.JsonNode value;
-			node.TryGetPropertyValue(key, out value);
-			return value is Nodes.JsonObject ? new JsonObject((Nodes.JsonObject)value) : null;
+			var value = node[key] as Nodes.JsonObject;
+			return value != null ? new JsonObject(value) : null;
 		}
 
 		public void Add(string key, long value)
