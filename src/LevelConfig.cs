@@ -985,14 +985,17 @@ public class LevelConfig : LevelConfigBoard
 			{
 				var cellConfig = GetCell(column, row);
 
-				switch (cellConfig.startItem)
+				if (cellConfig.isAvalable)
 				{
-					case ItemKind.Creme1:
-					case ItemKind.Creme2:
-					case ItemKind.Creme3:
-					case ItemKind.Creme4:
-						noOfCreamCells++;
-						break;
+					switch (cellConfig.startItem)
+					{
+						case ItemKind.Creme1:
+						case ItemKind.Creme2:
+						case ItemKind.Creme3:
+						case ItemKind.Creme4:
+							noOfCreamCells++;
+							break;
+					}
 				}
 			}
 		}
@@ -1012,7 +1015,7 @@ public class LevelConfig : LevelConfigBoard
 
 				// Counts both forms of changeling, the flag and the combined start item, so the
 				// result is the same before and after FixLevelFormat.
-				if (cellConfig.changeling || cellConfig.startItem == ItemKind.NormalWithChangeling)
+				if (cellConfig.isAvalable && (cellConfig.changeling || cellConfig.startItem == ItemKind.NormalWithChangeling))
 					noOfChangelings++;
 			}
 		}

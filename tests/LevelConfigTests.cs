@@ -4,11 +4,11 @@ using Xunit;
 
 public class LevelConfigTests
 {
-	// A 3x2 board shifted by one column and one row inside 3 stored rows of 4 cells.
+	// A 3x2 board shifted by one column and one row inside 3 stored rows of 4 cells; its last cell is unavailable.
 	const string Board = "\"numberOfColumns\":3,\"numberOfRows\":2,\"offsetX\":1,\"offsetY\":1,\"rows\":["
 		+ "{\"cells\":[{\"cellKind\":\"Jelly1\",\"isAvalable\":true},{},{},{}]},"
 		+ "{\"cells\":[{},{\"cellKind\":\"Jelly1\",\"isAvalable\":true},{\"startItem\":\"Chocolate\",\"isAvalable\":true},{\"startItem\":\"Cake\",\"isAvalable\":true}]},"
-		+ "{\"cells\":[{},{\"cellKind\":\"MovingJelly\",\"startItem\":\"Creme2\",\"isAvalable\":true},{\"startItem\":\"NormalWithChangeling\",\"isAvalable\":true},{\"cellKind\":\"Jelly2\"}]}]";
+		+ "{\"cells\":[{},{\"cellKind\":\"MovingJelly\",\"startItem\":\"Creme2\",\"isAvalable\":true},{\"startItem\":\"NormalWithChangeling\",\"isAvalable\":true},{\"cellKind\":\"Jelly2\",\"startItem\":\"Creme1\",\"changeling\":true}]}]";
 
 	static LevelConfig Load(string json)
 	{
