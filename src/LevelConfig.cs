@@ -1152,8 +1152,7 @@ public class LevelConfig : LevelConfigBoard
 	{
 		if (WinCondition == WinCondition.DestroyAllChocolate)
 		{
-			var lc = this;
-			var noOfChocolateCells = lc.GetTotalNoOfChocolate();
+			var noOfChocolateCells = GetTotalNoOfChocolate();
 
 			if (noOfChocolateCells <= 0)	{
 				return "0 chocolate in " + this.name;
