@@ -600,17 +600,17 @@ public class LevelConfig : LevelConfigBoard
 	{
 		string resultString = string.Empty;
 
-		var helpString = string.Empty;
+		var limitKeys = string.Empty;
 		if (TimeLimit > 0)
-			helpString += "TimeLimit";
+			limitKeys += "TimeLimit";
 		if (MoveLimit > 0)
-			helpString += "MoveLimit";
+			limitKeys += "MoveLimit";
 
 		// The localization key combines the win condition with the active limits. With Scores and
 		// both limits set, the key is "WinConditionScoresTimeLimitMoveLimit". The localized format
 		// receives the item list as {0}, the target score as {1}, the time as {2} and the moves as
 		// {3}.
-		string statementKey = "WinCondition" + WinCondition + helpString;
+		string statementKey = "WinCondition" + WinCondition + limitKeys;
 		StringBuilder itemCountDescription = new StringBuilder();
 
 		switch (WinCondition)	{
@@ -643,8 +643,8 @@ public class LevelConfig : LevelConfigBoard
 
 		string moves = string.Empty;
 		if (MoveLimit > 0)	{
-			var mv = GlobalLogic.GetLimitUsingDynamicDifficulty(this, MoveLimit);
-			moves = LanguageUtils.GetUnits(mv, mv.ToString(), "Moves", "{0} {1}");
+			var moveCount = GlobalLogic.GetLimitUsingDynamicDifficulty(this, MoveLimit);
+			moves = LanguageUtils.GetUnits(moveCount, moveCount.ToString(), "Moves", "{0} {1}");
 		}
 
 		resultString = string.Format(Localization.Get(statementKey), itemCountDescription, TargetScore, time, moves);
@@ -711,11 +711,11 @@ public class LevelConfig : LevelConfigBoard
 			case WinCondition.CollectTargetItems:
 			case WinCondition.ShowTargetItems:
 			foreach (var itemCount in TargetCandies)	{
-				var iCountiCount = CandyHelper.GetItemCountDescription(itemCount);
+				var itemDescription = CandyHelper.GetItemCountDescription(itemCount);
 				// Items with an empty description are skipped, so no blank lines appear in the
 				// failure text.
-				if (!string.IsNullOrEmpty (iCountiCount)) {
-					itemCountDescription += "\n" + iCountiCount;
+				if (!string.IsNullOrEmpty (itemDescription)) {
+					itemCountDescription += "\n" + itemDescription;
 				}
 			}
 			itemCountDescription += "\n";
@@ -824,8 +824,8 @@ public class LevelConfig : LevelConfigBoard
 		Utils.AppendLine(summaryStringB, backgroundKind.ToString());
 		Utils.AppendLine(summaryStringB, secondStarKoef.ToString());
 		Utils.AppendLine(summaryStringB, thirdStarKoef.ToString());
-		foreach (var targetCandie in TargetCandies)	{
-			Utils.AppendLine(summaryStringB, targetCandie.Serialize());
+		foreach (var targetCandy in TargetCandies)	{
+			Utils.AppendLine(summaryStringB, targetCandy.Serialize());
 		}
 		foreach (var itemGenerator in ItemGenerator)	{
 			Utils.AppendLine(summaryStringB, itemGenerator.Serialize());
@@ -845,8 +845,8 @@ public class LevelConfig : LevelConfigBoard
 		}
 		Utils.AppendLine(summaryStringB, offsetX.ToString());
 		Utils.AppendLine(summaryStringB, offsetY.ToString());
-		foreach (var ChangelingWeight in ChangelingWeights)	{
-			Utils.AppendLine(summaryStringB, ChangelingWeight.Serialize());
+		foreach (var changelingWeight in ChangelingWeights)	{
+			Utils.AppendLine(summaryStringB, changelingWeight.Serialize());
 		}
 		Utils.AppendLine(summaryStringB, defaultBombLife.ToString());
 		foreach (var freeBooster in freeBoosters)	{
